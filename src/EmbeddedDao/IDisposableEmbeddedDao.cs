@@ -1,0 +1,8 @@
+using System;
+
+namespace EmbeddedDao
+{
+    public interface IDisposableEmbeddedDao : IEmbeddedDao, IDisposable
+    {
+    }
+}

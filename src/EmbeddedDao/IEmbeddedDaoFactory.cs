@@ -1,0 +1,7 @@
+namespace EmbeddedDao
+{
+    public interface IEmbeddedDaoFactory
+    {
+        IEmbeddedDao SharedEmbeddedDao { get; }
+    }
+}
