@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.IO;
-using EmbeddedDao;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace EmbeddedDao.Example
