@@ -42,22 +42,21 @@ namespace EmbeddedDao.Example
                 Console.WriteLine("Count: " + dao.ExecuteScalar(count));
             }
 
-            using (DbCommand select = provider.CreateCommand())
+            PrintRows(dao, "Shared DAO row: ");
+            using (IDisposableEmbeddedDao disposableDao = DisposableEmbeddedDaoFactory.Instance.CreateNewDisposableEmbeddedDao("SYSDBA", "masterkey", databaseFilePath))
+            {
+                PrintRows(disposableDao, "Disposable DAO row: ");
+            }
+        }
+
+        private static void PrintRows(IEmbeddedDao dao, string label)
+        {
+            using (DbCommand select = dao.DbProviderFactory.CreateCommand())
             {
                 select.CommandText = "SELECT NAME FROM FRUIT ORDER BY NAME";
                 foreach (DataRow row in dao.FillDataSet(select).Tables[0].Rows)
                 {
-                    Console.WriteLine("Shared DAO row: " + row["NAME"]);
-                }
-            }
-
-            using (IDisposableEmbeddedDao disposableDao = DisposableEmbeddedDaoFactory.Instance.CreateNewDisposableEmbeddedDao("SYSDBA", "masterkey", databaseFilePath))
-            using (DbCommand select = disposableDao.DbProviderFactory.CreateCommand())
-            {
-                select.CommandText = "SELECT NAME FROM FRUIT ORDER BY NAME";
-                foreach (DataRow row in disposableDao.FillDataSet(select).Tables[0].Rows)
-                {
-                    Console.WriteLine("Disposable DAO row: " + row["NAME"]);
+                    Console.WriteLine(label + row["NAME"]);
                 }
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Data.Common;
-using System.Threading;
 using System.Threading.Tasks;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
@@ -59,7 +58,7 @@ namespace EmbeddedDao.Tests
                 // This call holds the DAO until another connection commits N = 1.
                 DbCommand waiting = TestDatabase.Command(dao, "EXECUTE BLOCK RETURNS (N INTEGER) AS BEGIN N = 0; WHILE (N = 0) DO SELECT N FROM T WHERE ID = 1 INTO :N; SUSPEND; END");
                 Task<object> blocked = Task.Factory.StartNew(() => dao.ExecuteScalar(waiting), TaskCreationOptions.LongRunning);
-                Thread.Sleep(1000);
+                await Task.Delay(1000);
                 Assert.Throws<TimedOutException>(() => dao.ExecuteScalar(TestDatabase.Command(dao, "SELECT COUNT(*) FROM T")));
                 Assert.False(blocked.IsCompleted);
 
