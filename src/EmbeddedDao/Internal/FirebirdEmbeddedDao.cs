@@ -25,7 +25,7 @@ namespace EmbeddedDao.Internal
         {
             accessLock = new AutoResetEvent(true);
             connection = FirebirdClientFactory.Instance.CreateConnection();
-            this.connection.ConnectionString = string.Format(CultureInfo.CurrentCulture, UDGMv71T4VTBjb1h0X.Xgr9BykRFXaqEDS0J2.HMxQCGpi7(0), databaseFilePath, userName, password);
+            this.connection.ConnectionString = string.Format(CultureInfo.CurrentCulture, StringTable.GetString(0), databaseFilePath, userName, password);
             this.connection.Open();
         }
 
@@ -122,7 +122,7 @@ namespace EmbeddedDao.Internal
         {
             if (value == null)
             {
-                throw new ArgumentNullException(UDGMv71T4VTBjb1h0X.Xgr9BykRFXaqEDS0J2.HMxQCGpi7(160), UDGMv71T4VTBjb1h0X.Xgr9BykRFXaqEDS0J2.HMxQCGpi7(178));
+                throw new ArgumentNullException(StringTable.GetString(160), StringTable.GetString(178));
             }
         }
 
@@ -134,7 +134,7 @@ namespace EmbeddedDao.Internal
                 return true;
             }
 
-            throw new EmbeddedDao.TimedOutException(UDGMv71T4VTBjb1h0X.Xgr9BykRFXaqEDS0J2.HMxQCGpi7(228));
+            throw new EmbeddedDao.TimedOutException(StringTable.GetString(228));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

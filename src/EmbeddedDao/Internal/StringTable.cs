@@ -1,12 +1,12 @@
 using System;
 using System.Runtime.CompilerServices;
 
-namespace UDGMv71T4VTBjb1h0X
+namespace EmbeddedDao.Internal
 {
-    internal static class Xgr9BykRFXaqEDS0J2
+    internal static class StringTable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string HMxQCGpi7(int offset)
+        internal static string GetString(int offset)
         {
             switch (offset)
             {
