@@ -36,7 +36,7 @@ namespace EmbeddedDao
             {
                 lock (syncRoot)
                 {
-                    return !(instance == null);
+                    return instance != null;
                 }
             }
         }

@@ -134,7 +134,7 @@ namespace EmbeddedDao.Internal
                 return true;
             }
 
-            throw new EmbeddedDao.TimedOutException(StringTable.GetString(228));
+            throw new TimedOutException(StringTable.GetString(228));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
